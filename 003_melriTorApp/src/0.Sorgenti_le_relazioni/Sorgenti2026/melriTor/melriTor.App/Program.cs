@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using melriTor.App;
+
+namespace melriTor.App;
+
+internal static class Program
+{
+    /// <summary>
+    /// se si lancia l'applicazione con il parametro '/sviluppo' viene visualizzato il form principale completo,
+    /// altrimenti solo il form di stampa
+    /// </summary>
+    [STAThread]
+    static void Main(string[] args)
+    {
+        ApplicationConfiguration.Initialize();
+
+        bool sviluppo = args.Any(a => a.Equals("/sviluppo", System.StringComparison.OrdinalIgnoreCase));
+        if (sviluppo)
+        {
+            Application.Run(new FrmMain());
+        }
+        else
+        {
+            Application.Run(new FrmStampa1x());
+        }
+    }
+}
+
+internal static class ApplicationConfiguration
+{
+    public static void Initialize()
+    {
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+        Application.SetDefaultFont(new System.Drawing.Font(new System.Drawing.FontFamily("Segoe UI"),
+            9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point));
+    }
+}

@@ -1,0 +1,6 @@
+namespace melriTor.Core.Modelli {
+    public class clTesto {
+        public int numero;
+        public string testo = "";
+    }
+}

@@ -1,0 +1,9 @@
+namespace melriTor.Core.Cds;
+
+/// <summary>
+/// Converte un file RTF in testo semplice.
+/// </summary>
+public interface IConvertitoreRtfTesto
+{
+    string Converti(string fileRtf);
+}
