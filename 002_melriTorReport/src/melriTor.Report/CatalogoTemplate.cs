@@ -9,11 +9,11 @@ public static class CatalogoTemplate
 {
     public static string NomeFile(TipoRelazione tipo, bool rmSintetica = false) => tipo switch
     {
-        TipoRelazione.Rti => "XmlRTI.xml",
-        TipoRelazione.Rm => rmSintetica ? "XmlRM_base.xml" : "XmlRM.xml",
-        TipoRelazione.Rgf => "XmlRGF.xml",
+        TipoRelazione.RTI => "XmlRTI.xml",
+        TipoRelazione.RM => rmSintetica ? "XmlRM_base.xml" : "XmlRM.xml",
+        TipoRelazione.RGF => "XmlRGF.xml",
         TipoRelazione.R102 => "XmlR102.xml",
-        TipoRelazione.RCds => "XmlRCDS.xml",
+        TipoRelazione.RCDS => "XmlRCDS.xml",
         TipoRelazione.R8 => "XmlR8.xml",
         TipoRelazione.RBLazio => "XmlRBLazio.xml",
         _ => throw new ArgumentOutOfRangeException(nameof(tipo)),

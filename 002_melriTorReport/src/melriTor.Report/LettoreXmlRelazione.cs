@@ -260,7 +260,7 @@ public static class LettoreXmlRelazione
     /// Un elemento 'file' puo' contenere piu' valori separati da '|'.
     /// </summary>
     public static IEnumerable<string> SplitFile(string fileext)
-        => fileext.Split('|', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        => fileext.Split('|').Select(x => x.Trim()).Where(x => x.Length > 0);
 
     /// <summary>
     /// Unisce con uno spazio le righe non vuote, tolti gli spazi ai bordi di ciascuna.

@@ -66,7 +66,7 @@ public static class RelazioniDoc1x
             Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86),
             Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Programs"),
-            Path.GetPathRoot(Environment.SystemDirectory) ?? "C:\\",
+            Environment.SystemDirectory.Length > 0 ? Path.GetPathRoot(Environment.SystemDirectory) ?? "C:\\" : "", // Mono: SystemDirectory vuota
         }.Where(b => !string.IsNullOrEmpty(b) && Directory.Exists(b)).Distinct())
             radici.AddRange(CercaEseguibile(baseDir, 3));
 

@@ -230,7 +230,7 @@ public static class ImportaDocx
 
         var nuovo = tutto;
         foreach (var (chiave, valore) in sostituzioni)
-            nuovo = nuovo.Replace(chiave, valore ?? "", StringComparison.Ordinal);
+            nuovo = nuovo.Replace(chiave, valore ?? ""); // net48: sempre ordinale
 
         runs[0].Value = nuovo;
         runs[0].SetAttributeValue(XNamespace.Xml + "space", "preserve");

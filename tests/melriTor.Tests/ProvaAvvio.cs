@@ -1,0 +1,3 @@
+using Xunit;
+namespace melriTor.Tests;
+public class ProvaAvvio { [Fact] public void Vero() => Assert.True(true); }
