@@ -217,6 +217,7 @@ public static class ArchivioKrel
         Testo(dp, "Progettista2", d.Progettista2);
         Testo(dp, "Geologo", d.Geologo);
         Testo(dp, "Committente", d.Committente);
+        Testo(dp, "data", d.Data.ToString("d", It));
         Testo(dp, "DirPrjCDS", p.CartellaCds).SetAttribute("NomeStampaCDS", p.NomeStampaCds);
         XmlElement tipoProgetto = Testo(dp, "Progetto_Tipo", ((int)d.TipoProgetto).ToString(CultureInfo.InvariantCulture));
         tipoProgetto.SetAttribute("miglioramento", d.LimiteMiglioramento.ToString(It));
