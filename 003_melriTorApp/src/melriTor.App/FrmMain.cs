@@ -56,13 +56,13 @@ public partial class FrmMain : Form
         grpProg.Nodes.Add(K_CDS, "File di stampa CDS").Tag = K_CDS;
 
         var grpRel = tvNavigatore.Nodes.Add("grp_rel", "Relazioni");
-        AggiungiRelazione(grpRel, TipoRelazione.Generale, "Relazione generale (RTI)");
-        AggiungiRelazione(grpRel, TipoRelazione.Materiali, "Relazione materiali (RM)");
-        AggiungiRelazione(grpRel, TipoRelazione.Geotecnica, "Geotecnica e fondazioni (RGF)");
-        AggiungiRelazione(grpRel, TipoRelazione.Pto102, "Relazione p.to 10.2");
-        AggiungiRelazione(grpRel, TipoRelazione.TabulatiCalcolo, "Tabulati di calcolo");
-        AggiungiRelazione(grpRel, TipoRelazione.EdificiEsistenti, "Edifici esistenti (cap. 8)");
-        AggiungiRelazione(grpRel, TipoRelazione.SchedaTecnica, "Scheda tecnica Allegato B");
+        AggiungiRelazione(grpRel, TipoRelazione.RTI, "Relazione generale (RTI)");
+        AggiungiRelazione(grpRel, TipoRelazione.RM, "Relazione materiali (RM)");
+        AggiungiRelazione(grpRel, TipoRelazione.RGF, "Geotecnica e fondazioni (RGF)");
+        AggiungiRelazione(grpRel, TipoRelazione.R102, "Relazione p.to 10.2");
+        AggiungiRelazione(grpRel, TipoRelazione.RCDS, "Tabulati di calcolo");
+        AggiungiRelazione(grpRel, TipoRelazione.R8, "Edifici esistenti (cap. 8)");
+        AggiungiRelazione(grpRel, TipoRelazione.RBLazio, "Scheda tecnica Allegato B");
 
         var grpStr = tvNavigatore.Nodes.Add("grp_str", "Strumenti");
         grpStr.Nodes.Add(K_IMMAGINI, "Immagini").Tag = K_IMMAGINI;
@@ -276,7 +276,6 @@ public partial class FrmMain : Form
         using var dlg = new FolderBrowserDialog
         {
             Description = "Seleziona la cartella del progetto CDS (con le stampe STAMPAn.rtf)",
-            UseDescriptionForTitle = true,
             SelectedPath = _stato.Progetto.CartellaCds
         };
         if (dlg.ShowDialog(this) != DialogResult.OK)

@@ -85,7 +85,6 @@ public partial class FrmStampa1x : Form
     private void btnSfogliaDoc_Click(object? sender, EventArgs e)
     {
         dlgCartella.Description = "Cartella 'doc' della melriTor 1.x (contiene RTIxml.xml, SRxml.xml, ...)";
-        dlgCartella.UseDescriptionForTitle = true;
         if (Directory.Exists(cmbCartellaDoc.Text))
             dlgCartella.SelectedPath = cmbCartellaDoc.Text;
         if (dlgCartella.ShowDialog(this) != DialogResult.OK)
@@ -178,7 +177,6 @@ public partial class FrmStampa1x : Form
     private void btnSfogliaUscita_Click(object? sender, EventArgs e)
     {
         dlgCartella.Description = "Cartella in cui salvare le relazioni .docx";
-        dlgCartella.UseDescriptionForTitle = true;
         if (Directory.Exists(txtUscita.Text))
             dlgCartella.SelectedPath = txtUscita.Text;
         if (dlgCartella.ShowDialog(this) == DialogResult.OK)

@@ -91,7 +91,6 @@ public partial class UcFileCds : UserControl, IVista
         using var dlg = new FolderBrowserDialog
         {
             Description = "Seleziona la cartella del progetto CDS",
-            UseDescriptionForTitle = true,
             SelectedPath = _stato.Progetto.CartellaCds
         };
         if (dlg.ShowDialog(this) != DialogResult.OK)
@@ -135,7 +134,7 @@ public partial class UcFileCds : UserControl, IVista
                 }
                 catch (System.Exception ex)
                 {
-                    _stato.Messaggi.Errore("Esportazione testo " + s.NomeFile + ": " + ex.Message, fonte: s.NomeFile);
+                    _stato.Messaggi.Errore("Esportazione testo " + s.NomeFile + ": " + ex.Message, origine: s.NomeFile);
                 }
             }
             _stato.Messaggi.Info("Testo delle stampe esportato in " + dir);
@@ -191,7 +190,7 @@ public partial class UcFileCds : UserControl, IVista
                 {
                     ElencoMessaggi em = _stato.Messaggi;
                     em.Errore($"Errore nella lettura di {s.NomeFile}: {ex.GetType().Name} — {ex.Message}",
-                        fonte: s.NomeFile);
+                        origine: s.NomeFile);
                 }
             }
         }

@@ -12,7 +12,9 @@ namespace melriTor.Core.Cds
     {
         static ConvertitoreRtfSemplice()
         {
+#if !NETFRAMEWORK // net48 ha le code page native; sotto Mono il provider chiede GetCPInfoExW (Windows) per la code page 0
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+#endif
         }
 
         public string Converti(string fileRtf) => ConvertiTesto(File.ReadAllText(fileRtf, System.Text.Encoding.Latin1));

@@ -34,8 +34,6 @@ internal static class ApplicationConfiguration
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
-        Application.SetDefaultFont(new System.Drawing.Font(new System.Drawing.FontFamily("Segoe UI"),
-            9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point));
+        // net48: SetHighDpiMode e SetDefaultFont non esistono (il DPI e il carattere restano quelli di sistema)
     }
 }
