@@ -24,7 +24,8 @@ public class KrelTests
         (rm.Titolo, rm.MargineSup, rm.MargineDx, rm.MargineInf, rm.MargineSx, rm.PrimaPagina) = ("MATERIALI", 25.5, 15, 18, 30, 3);
         (rm.Intestazione, rm.IntestazioneCol2, rm.IntestazioneOpz, rm.PiePagina, rm.PiePaginaCol2, rm.PiePaginaOpz) = ("h", "h2", "2", "f", "f2", "3");
         (rm.Dettagliata, rm.Genera, p.Impostazioni(TipoRelazione.R8)!.Genera) = (false, false, true);
-        p.Immagini.Add(new ImmagineProgetto { Nome = "p1", Percorso = @"C:\prj\p1.png", Titolo = "Pianta", Tipo = "disegno", Cartella = "img", NumerazioneAutomatica = false });
+        p.Immagini.Add(new ImmagineProgetto { Nome = "p1", Percorso = @"C:\prj\p1.png", Titolo = "Pianta", Tipo = "disegno", Cartella = "img", NumerazioneAutomatica = false, Relazione = TipoRelazione.RTI, Capitolo = "Piante" });
+        p.Allegati.Add(new AllegatoProgetto { Nome = "a.pdf", Percorso = "/prj/a.pdf", Titolo = "Tavola", Descrizione = "T1", Relazione = TipoRelazione.RM });
         p.CartelleImmagini.Add("img");
         p.StampeEscluse.Add("STAMPA2.rtf");
         var input = new XmlDocument();
@@ -43,6 +44,9 @@ public class KrelTests
         Assert.Equal((cds.Percorso, "Ing. Rossi", "img", "STAMPA2.rtf"), (q.CartellaCds, q.PiePaginaGenerale, q.CartelleImmagini.Single(), q.StampeEscluse.Single()));
         ImmagineProgetto im = q.Immagini.Single();
         Assert.Equal(("p1", @"C:\prj\p1.png", "Pianta", "disegno", "img", false), (im.Nome, im.Percorso, im.Titolo, im.Tipo, im.Cartella, im.NumerazioneAutomatica));
+        Assert.Equal((TipoRelazione.RTI, "Piante"), (im.Relazione, im.Capitolo));
+        AllegatoProgetto al = q.Allegati.Single();
+        Assert.Equal(("a.pdf", "/prj/a.pdf", "Tavola", "T1", TipoRelazione.RM), (al.Nome, al.Percorso, al.Titolo, al.Descrizione, al.Relazione));
         Assert.Equal(input.DocumentElement!.OuterXml, q.DatiCds[TipoStampaCds.Input].DocumentElement!.OuterXml);
         Assert.Equal(cds.Stampe[0].Percorso, q.Krel!.SelectSingleNode("Progetto/Files/RelazioniCDS/RelazioneCDS_input")!.InnerText);
     }

@@ -329,7 +329,7 @@ public partial class FrmMain : Form
                     $"Generate {generate.Count} relazioni.\nAprire la cartella?",
                     "melriTor", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
             {
-                Process.Start(new ProcessStartInfo(gen.CartellaUscita) { UseShellExecute = true });
+                Desktop.Apri(gen.CartellaUscita);
             }
         }
         finally
@@ -387,7 +387,7 @@ public partial class FrmMain : Form
     {
         try
         {
-            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+            Desktop.Apri(url);
         }
         catch (Exception ex)
         {

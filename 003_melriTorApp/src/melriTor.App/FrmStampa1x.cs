@@ -348,7 +348,7 @@ public partial class FrmStampa1x : Form
     {
         try
         {
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = c, UseShellExecute = true });
+            Servizi.Desktop.Apri(c);
         }
         catch (Exception ex)
         {

@@ -138,7 +138,7 @@ public partial class UcFileCds : UserControl, IVista
                 }
             }
             _stato.Messaggi.Info("Testo delle stampe esportato in " + dir);
-            Process.Start(new ProcessStartInfo(dir) { UseShellExecute = true });
+            Desktop.Apri(dir);
         }
         finally
         {

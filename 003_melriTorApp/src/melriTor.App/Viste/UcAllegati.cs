@@ -77,7 +77,7 @@ public partial class UcAllegati : UserControl, IVista
             _stato!.Messaggi.Avviso($"File non trovato: {a.Percorso}");
             return;
         }
-        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(a.Percorso) { UseShellExecute = true });
+        Desktop.Apri(a.Percorso);
     }
 
     /// <summary>Con un solo allegato selezionato ne vengono mostrate le proprieta' nel property grid.</summary>

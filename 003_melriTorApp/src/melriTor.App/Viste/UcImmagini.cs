@@ -73,7 +73,7 @@ public partial class UcImmagini : UserControl, IVista
             _stato!.Messaggi.Avviso($"File non trovato: {i.Percorso}");
             return;
         }
-        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(i.Percorso) { UseShellExecute = true });
+        Desktop.Apri(i.Percorso);
     }
 
     private void lvImmagini_SelectedIndexChanged(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using melriTor.App.Servizi;
@@ -68,7 +67,7 @@ public partial class UcRelazione : UserControl, IVista
             var doc = LettoreXmlRelazione.Leggi(gen.Compila(imp), _stato.Messaggi);
             var file = Path.Combine(gen.CartellaUscita, _tipo + "_anteprima.html");
             File.WriteAllText(file, AnteprimaHtml.Genera(doc, gen.Opzioni(imp)));
-            Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
+            Desktop.Apri(file);
         }
         catch (Exception ex)
         {

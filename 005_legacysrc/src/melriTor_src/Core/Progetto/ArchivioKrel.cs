@@ -159,6 +159,15 @@ public static class ArchivioKrel
                 Percorso = n.GetAttribute("fullfilename"),
                 NumerazioneAutomatica = !n.GetAttribute("autonum").Equals("False", StringComparison.OrdinalIgnoreCase),
                 Titolo = T(n, "titolo"), Tipo = T(n, "tipo"), Cartella = T(n, "dir"),
+                Relazione = Relazione(n), Capitolo = T(n, "capitolo"),
+            });
+        }
+        foreach (XmlElement n in radice.SelectNodes("Allegati/allegato")!.OfType<XmlElement>())
+        {
+            p.Allegati.Add(new AllegatoProgetto
+            {
+                Nome = n.GetAttribute("nome"), Percorso = n.GetAttribute("fullfilename"), Relazione = Relazione(n),
+                Titolo = T(n, "titolo"), Descrizione = T(n, "descrizione"),
             });
         }
 
@@ -304,6 +313,21 @@ public static class ArchivioKrel
             Testo(n, "titolo", img.Titolo);
             Testo(n, "tipo", img.Tipo);
             Testo(n, "dir", img.Cartella);
+            Testo(n, "capitolo", img.Capitolo);
+            n.SetAttribute("relazione", img.Relazione?.ToString() ?? "");
+        }
+
+        // Allegati
+        XmlElement allegati = Figlio(radice, "Allegati");
+        allegati.RemoveAll();
+        foreach (AllegatoProgetto a in p.Allegati)
+        {
+            XmlElement n = (XmlElement)allegati.AppendChild(xml.CreateElement("allegato"))!;
+            n.SetAttribute("nome", a.Nome);
+            n.SetAttribute("fullfilename", a.Percorso);
+            n.SetAttribute("relazione", a.Relazione?.ToString() ?? "");
+            Testo(n, "titolo", a.Titolo);
+            Testo(n, "descrizione", a.Descrizione);
         }
 
         // dati CDS: sostituiscono il contenuto del nodo corrispondente; i nodi senza dati restano intatti
@@ -361,6 +385,10 @@ public static class ArchivioKrel
     /// <summary>Enum da codice numerico; il valore predefinito se il codice manca o non è valido.</summary>
     private static TE Enum<TE>(string s) where TE : struct, Enum
         => int.TryParse(s, out int v) && System.Enum.IsDefined(typeof(TE), v) ? (TE)System.Enum.ToObject(typeof(TE), v) : default;
+
+    /// <summary>Relazione dell'immagine o dell'allegato (attributo <c>relazione</c>); null se manca.</summary>
+    private static TipoRelazione? Relazione(XmlElement n)
+        => System.Enum.TryParse(n.GetAttribute("relazione"), out TipoRelazione r) ? r : null;
 
     private static XmlElement Figlio(XmlNode padre, string nome)
         => padre.SelectSingleNode(nome) as XmlElement ?? (XmlElement)padre.AppendChild(padre.OwnerDocument!.CreateElement(nome))!;
