@@ -18,8 +18,7 @@ public sealed class GeneratoreRelazioni(StatoApp stato)
         {
             var p = stato.Progetto;
             var baseDir = stato.Cds?.Percorso
-                          ?? (Directory.Exists(p.CartellaCds) ? p.CartellaCds
-                              : p.Percorso.Length > 0 ? Path.GetDirectoryName(Path.GetFullPath(p.Percorso))!
+                          ?? (p.Percorso.Length > 0 ? Path.GetDirectoryName(Path.GetFullPath(p.Percorso))!
                               : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
             return Path.Combine(baseDir, "melriTor");
         }
