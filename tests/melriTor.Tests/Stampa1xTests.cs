@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using System.Text.RegularExpressions;
 using melriTor.Core.Diagnostica;
 using melriTor.Core.Progetto;
 using melriTor.Report;
@@ -52,7 +53,9 @@ public class Stampa1xTests
         using var t = new CartellaTemp();
         string gif = t.Scrivi("prj/pianta.gif", "GIF89a\n\0\n\0" + new string(' ', 30));
         string docDir = Path.Combine(t.Dir, "inst", "doc");
-        t.Scrivi("inst/doc/RTIxml.xml", $"<RTI><titolo>Generale</titolo><immagine fullfilename=\"{gif}\" titolo=\"vecchio\"/></RTI>");
+        t.Scrivi("inst/doc/RTIxml.xml", $"<RTI><titolo>Generale</titolo><capitolo><titolo>Norme</titolo><subcapitolo><titolo>Normativa</titolo>"
+            + "<paragrafo><titolo>Norme tecniche</titolo></paragrafo></subcapitolo><subcapitolo><titolo>Materiali</titolo><testo>Cls"
+            + $"<tabella colsw=\"2|1\"><tr><td>a</td><td>b</td></tr></tabella><immagine fullfilename=\"{gif}\" titolo=\"vecchio\"/></testo></subcapitolo></capitolo></RTI>");
         t.Scrivi("inst/doc/SRxml.xml", "<RTI/>");
         t.Scrivi("inst/doc/rmxml.xml", "<RM>");
         ProgettoKip p = ProgettoKip.Nuovo();
@@ -78,7 +81,13 @@ public class Stampa1xTests
 
         string docx = Path.Combine(t.Dir, "RTI.docx");
         new StampaRelazione1x(opz, m).Stampa(rel[0].FileXml, docx);
-        Assert.Contains(">Pianta piano terra<", Parte(docx, "word/document.xml"));
+        string doc = Parte(docx, "word/document.xml");
+        Assert.Equal(new[] { "1. Norme", "1.1. Normativa", "1.1.1. Norme tecniche", "1.2. Materiali", "Pianta piano terra" },
+            Regex.Matches(doc, ">(1\\.[^<]*|Pianta[^<]*)<").Cast<Match>().Select(x => x.Groups[1].Value));
+        int[] larghezze = Regex.Matches(doc, "<w:gridCol w:w=\"(\\d+)\"").Cast<Match>().Select(x => int.Parse(x.Groups[1].Value)).ToArray();
+        Assert.Equal(2, larghezze.Length);
+        Assert.InRange(larghezze.Sum(), 9637, 9640); // 481,9 pt di testo con i margini di 20 mm
+        Assert.InRange(larghezze[0] - 2 * larghezze[1], -2, 2);
         Assert.Contains(">Scuola - RTI<", Parte(docx, "word/header1.xml"));
         Assert.Empty(m.Tutti);
         Assert.Empty(RelazioniDoc1x.CercaCartelleDoc());

@@ -194,7 +194,7 @@ public sealed class StampaRelazione1x
             }
             if (elem.Name == "paragrafo")
             {
-                Titolo(elem, $"{nCap}.{nSubCap}.{nPar}");
+                Titolo(elem, $"{nCap}.{Math.Max(1, nSubCap - 1)}.{nPar}");
                 nPar++;
             }
 
@@ -286,10 +286,10 @@ public sealed class StampaRelazione1x
                     }
                     break;
                 }
-            case "tabella":
+            case "tabella" when x.ParentNode?.Name != "testo":
                 InserisciTabella((XmlElement)x);
                 break;
-            case "immagine":
+            case "immagine" when x.ParentNode?.Name != "testo":
                 InserisciImmagine((XmlElement)x);
                 break;
             case "file":
@@ -328,7 +328,7 @@ public sealed class StampaRelazione1x
                 nSubCap++;
                 break;
             case "paragrafo":
-                Titolo(x, $"{nCap}.{nSubCap}.{nPar}");
+                Titolo(x, $"{nCap}.{Math.Max(1, nSubCap - 1)}.{nPar}");
                 nPar++;
                 break;
         }
@@ -597,6 +597,7 @@ public sealed class StampaRelazione1x
             }
             else
             {
+                fWTable = true; // proporzioni scalate alla larghezza del testo
                 string[] larg = colsw.Split('|');
                 for (int i = 0; i < Math.Min(larg.Length, nColonne); i++)
                 {
