@@ -24,6 +24,7 @@ public class KrelTests
         (rm.Titolo, rm.MargineSup, rm.MargineDx, rm.MargineInf, rm.MargineSx, rm.PrimaPagina) = ("MATERIALI", 25.5, 15, 18, 30, 3);
         (rm.Intestazione, rm.IntestazioneCol2, rm.IntestazioneOpz, rm.PiePagina, rm.PiePaginaCol2, rm.PiePaginaOpz) = ("h", "h2", "2", "f", "f2", "3");
         (rm.Dettagliata, rm.Genera, p.Impostazioni(TipoRelazione.R8)!.Genera) = (false, false, true);
+        (p.Impostazioni(TipoRelazione.RBLazio)!.Genera, p.Impostazioni(TipoRelazione.RBLazio)!.MargineSx) = (true, 12);
         p.Immagini.Add(new ImmagineProgetto { Nome = "p1", Percorso = @"C:\prj\p1.png", Titolo = "Pianta", Tipo = "disegno", Cartella = "img", NumerazioneAutomatica = false, Relazione = TipoRelazione.RTI, Capitolo = "Piante" });
         p.Allegati.Add(new AllegatoProgetto { Nome = "a.pdf", Percorso = "/prj/a.pdf", Titolo = "Tavola", Descrizione = "T1", Relazione = TipoRelazione.RM });
         p.CartelleImmagini.Add("img");

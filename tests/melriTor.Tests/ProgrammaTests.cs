@@ -78,6 +78,10 @@ public class ProgrammaTests
         stato.Progetto.Immagini[0].Relazione = TipoRelazione.RTI;
         stato.Progetto.Immagini[0].Capitolo = "Azione sismica";
         stato.Progetto.Allegati.Add(new AllegatoProgetto { Relazione = TipoRelazione.RTI, Nome = "a.pdf", Titolo = "Tavola strutturale" });
+        stato.Progetto.Impostazioni(TipoRelazione.RTI)!.Titolo = "RELAZIONE DI PROVA";
+        var wmf = Path.Combine(dir, "logo.wmf");
+        File.WriteAllBytes(wmf, [0xD7, 0xCD, 0xC6, 0x9A, 0, 0, 0, 0, 0, 0, 0xA0, 5, 0xA0, 5, 0xA0, 5, 0, 0, 0, 0, 0, 0]);
+        stato.Progetto.Immagini.Add(new ImmagineProgetto { Percorso = wmf, Relazione = TipoRelazione.RTI, Titolo = "Logo" });
         var gen = new GeneratoreRelazioni(stato);
         Assert.Equal(Path.Combine(dir, "melriTor"), gen.CartellaUscita);
 
@@ -87,6 +91,7 @@ public class ProgrammaTests
         {
             var testo = new StreamReader(zip.GetEntry("word/document.xml")!.Open()).ReadToEnd();
             Assert.Contains("Ariccia", testo);
+            Assert.Contains(">RELAZIONE DI PROVA<", testo);
             Assert.Contains("Tavola strutturale", testo);
             Assert.Contains(zip.Entries, e => e.FullName.StartsWith("word/media/"));
         }
@@ -111,5 +116,7 @@ public class ProgrammaTests
         using var letto = PdfDocument.Open(Path.Combine(dir, "melriTor", "RTI.pdf"));
         var pagine = string.Join(" ", letto.GetPages().Select(p => p.Text));
         Assert.Contains("Ariccia", pagine);
+        Assert.Contains("RELAZIONEDIPROVA", pagine); // Text di PdfPig: senza spazi
+        Assert.Contains(stato.Messaggi.Tutti, m => m.Livello == Core.Diagnostica.LivelloMessaggio.Avviso && m.Testo == "Immagine non inserita nel .pdf: logo.wmf");
     }
 }

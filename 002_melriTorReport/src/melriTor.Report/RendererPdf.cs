@@ -192,11 +192,18 @@ public sealed class RendererPdf : IRendererRelazione
                     _messaggi.Avviso($"Immagine non trovata: {im.Percorso}", "", _origine);
                     break;
                 }
+                XImage x;
+                try { x = XImage.FromFile(percorso); }
+                catch (SixLabors.ImageSharp.ImageFormatException ex)
+                {
+                    _messaggi.Avviso($"Immagine non inserita nel .pdf: {Path.GetFileName(percorso)}", ex.Message, _origine);
+                    break;
+                }
                 var p = _corpo.AddParagraph();
                 p.Format.Alignment = ParagraphAlignment.Center;
                 p.Format.KeepWithNext = im.Titolo.Length > 0;
                 var img = p.AddImage(ImageSource.FromFile(percorso));
-                using (var x = XImage.FromFile(percorso))
+                using (x)
                     if (x.PointWidth > _larghezzaTesto.Point)
                     {
                         img.LockAspectRatio = true;

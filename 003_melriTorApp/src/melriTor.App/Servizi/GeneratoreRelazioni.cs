@@ -83,6 +83,8 @@ public sealed class GeneratoreRelazioni(StatoApp stato)
         var xml = new XmlDocument();
         xml.Load(Path.Combine(stato.Risorse.CartellaXml, CatalogoTemplate.NomeFile(imp.Tipo, rmSintetica: !imp.Dettagliata)));
         var radice = xml.DocumentElement!;
+        if (imp.Titolo.Length > 0 && radice.SelectSingleNode("titolo") is XmlElement titolo)
+            titolo.InnerText = imp.Titolo;
 
         // tabelle senza righe: compilate dalla tabella omonima dei dati CDS
         foreach (var tab in radice.SelectNodes("//tabella[@nome and not(tr)]")!.OfType<XmlElement>())

@@ -35,6 +35,7 @@ public static class ArchivioKrel
     {
         ("RTI", TipoRelazione.RTI), ("RM", TipoRelazione.RM), ("R102", TipoRelazione.R102),
         ("RGF", TipoRelazione.RGF), ("R8", TipoRelazione.R8), ("TC", TipoRelazione.RCDS),
+        ("RBLazio", TipoRelazione.RBLazio),
     };
 
     /// <summary>Valori del nodo <c>Esistente_anteoperam</c> per OrigineAnteOperam.</summary>
