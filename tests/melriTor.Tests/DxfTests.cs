@@ -72,6 +72,15 @@ public class DxfTests : IDisposable
     }
 
     [Fact]
+    public void Leggi_Pre2007NellaCodePageDelDisegno()
+    {
+        var f = Path.Combine(Path.GetTempPath(), "melriTor_ac1015.dxf");
+        File.WriteAllText(f, string.Join("\r\n", "0 SECTION 2 HEADER 9 $ACADVER 1 AC1015 9 $DWGCODEPAGE 3 ANSI_1252 0 ENDSEC 0 SECTION 2 ENTITIES 0 TEXT 8 0 1 città 0 ENDSEC 0 EOF".Split(' ')),
+            System.Text.Encoding.GetEncoding(1252));
+        Assert.Equal("città", Assert.IsType<TestoDxf>(LettoreDxf.Leggi(f).Entita.Single()).Testo);
+    }
+
+    [Fact]
     public void Genera_ScalaRibaltamentoColori()
     {
         // estensione disegnata 0..100 x 0..100 -> scala 2 con margine 10

@@ -145,7 +145,13 @@ public static class LettoreDxf
 
         var sezione = "";
         PolilineaDxf? polilinea = null;
-        foreach (var r in Record(File.ReadAllLines(fileDxf)))
+        // prima di AutoCAD 2007 (AC1021) il DXF è scritto nella code page di $DWGCODEPAGE (ANSI_1252), poi in UTF-8
+        var righe = File.ReadAllLines(fileDxf);
+        string Variabile(string nome) => righe.SkipWhile(l => l.Trim() != nome).Skip(2).FirstOrDefault()?.Trim() ?? "";
+        var versione = Variabile("$ACADVER");
+        if (versione.Length > 0 && string.CompareOrdinal(versione, "AC1021") < 0)
+            righe = File.ReadAllLines(fileDxf, Encoding.GetEncoding(int.TryParse(Variabile("$DWGCODEPAGE").Replace("ANSI_", ""), out var cp) ? cp : 1252));
+        foreach (var r in Record(righe))
         {
             var tipo = r[0].Valore.Trim();
             if (tipo == "SECTION")
