@@ -80,7 +80,7 @@ public class ProgrammaTests
         stato.Progetto.Allegati.Add(new AllegatoProgetto { Relazione = TipoRelazione.RTI, Nome = "a.pdf", Titolo = "Tavola strutturale" });
         stato.Progetto.Impostazioni(TipoRelazione.RTI)!.Titolo = "RELAZIONE DI PROVA";
         var wmf = Path.Combine(dir, "logo.wmf");
-        File.WriteAllBytes(wmf, [0xD7, 0xCD, 0xC6, 0x9A, 0, 0, 0, 0, 0, 0, 0xA0, 5, 0xA0, 5, 0xA0, 5, 0, 0, 0, 0, 0, 0]);
+        File.WriteAllBytes(wmf, [0xD7, 0xCD, 0xC6, 0x9A, 0, 0, 0, 0, 0, 0, 0xA0, 5, 0xA0, 5, 0xA0, 5, 0, 0, 0, 0, 0, 0, 1, 0, 9, 0, 0, 3, 12, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 0]);
         stato.Progetto.Immagini.Add(new ImmagineProgetto { Percorso = wmf, Relazione = TipoRelazione.RTI, Titolo = "Logo" });
         var gen = new GeneratoreRelazioni(stato);
         Assert.Equal(Path.Combine(dir, "melriTor"), gen.CartellaUscita);

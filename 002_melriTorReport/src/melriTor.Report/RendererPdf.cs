@@ -194,9 +194,9 @@ public sealed class RendererPdf : IRendererRelazione
                 }
                 XImage x;
                 try { x = XImage.FromFile(percorso); }
-                catch (SixLabors.ImageSharp.ImageFormatException ex)
+                catch (SixLabors.ImageSharp.ImageFormatException)
                 {
-                    _messaggi.Avviso($"Immagine non inserita nel .pdf: {Path.GetFileName(percorso)}", ex.Message, _origine);
+                    _messaggi.Avviso($"Immagine non inserita nel .pdf: {Path.GetFileName(percorso)}", "", _origine);
                     break;
                 }
                 var p = _corpo.AddParagraph();
