@@ -19,7 +19,7 @@ public class DxfTests : IDisposable
         + "0 CIRCLE 8 MURI 10 50 20 50 40 10 "
         + "0 ARC 8 0 10 50 20 50 40 20 50 0 51 90 "
         + "0 TEXT 8 0 10 10 20 10 40 5 50 90 1 A<B "
-        + "0 MTEXT 8 0 10 20 20 20 40 2.5 3 AB 1 C "
+        + "0 MTEXT 8 0 10 20 20 20 40 2.5 50 1.5707963267948966 3 AB 1 C "
         + "0 POINT 8 0 10 7 20 7 "
         + "0 LINE 8 SPENTO 10 1000 20 1000 11 2000 21 2000 "
         + "0 CIRCLE 8 QUOTE 10 -500 20 -500 40 1 "
@@ -67,7 +67,8 @@ public class DxfTests : IDisposable
         Assert.Equal((20.0, 0.0, 90.0), (ar.Raggio, ar.AngoloIniziale, ar.AngoloFinale));
         var te = Assert.IsType<TestoDxf>(d.Entita[5]);
         Assert.Equal(("A<B", 5.0, 90.0, new Punto2D(10, 10)), (te.Testo, te.Altezza, te.Rotazione, te.Posizione));
-        Assert.Equal("ABC", Assert.IsType<TestoDxf>(d.Entita[6]).Testo);
+        var mt = Assert.IsType<TestoDxf>(d.Entita[6]);
+        Assert.Equal(("ABC", 90.0), (mt.Testo, Math.Round(mt.Rotazione, 9))); // MTEXT: 50 in radianti
         Assert.Equal("SPENTO", d.Entita[7].Layer);
     }
 

@@ -56,6 +56,33 @@ public class ParserInputTests
     }
 
     [Fact]
+    public void DatiGeneraliETraveLegno_CalcoliDaiDatiLetti()
+    {
+        var (p, _, _) = Leggi(Testo, Dizionario);
+        var dg = p.DatiGenerali; // Hmax 9,60 dalla stampa
+        dg.vento_zona = 3;
+        dg.vento_z_slm = 300;
+        dg.vento_categoria_esposizione = 2;
+        dg.vento_ct = 1;
+        dg.vento_velocita_calcola();
+        Assert.Equal(0.625 * 27 * 27, dg.vento_pressione_rif(), 6);
+        Assert.Equal(0.19 * 0.19 * Math.Log(9.6 / 0.05) * (7 + Math.Log(9.6 / 0.05)), dg.vento_ce(), 6);
+        dg.LC = "LC1";
+        Assert.Equal(1.35, dg.FC);
+        dg.LC = "LC3";
+        Assert.Equal(1, dg.FC);
+
+        // riga di carico incompleta: nessun carico q/qd parziale
+        var trave = new melriTor.Core.Modelli.clTraveLegno { legno = p.ArchivioLegnoCDS[0] };
+        trave.AnalisiCarichi.Add(new[] { "G1", "2,5", "0", "1,3" });
+        trave.calcola_q_qd();
+        Assert.Equal((2.5, 3.25), (double.Parse(trave.q), double.Parse(trave.qd)));
+        trave.AnalisiCarichi.Add(new[] { "Q1", "2,0" });
+        trave.calcola_q_qd();
+        Assert.Equal(("", ""), (trave.q, trave.qd));
+    }
+
+    [Fact]
     public void SenzaDizionarioOSezione()
     {
         var (_, xml, m) = Leggi(Testo, Path.Combine(Base, "manca.xml"));

@@ -19,7 +19,7 @@ public class RelazioneTests
 </capitolo>
 <capitolo numera=""1"" stampa=""0""><titolo>Nascosto</titolo></capitolo>
 <capitolo numera=""1""><titolo>Altro</titolo></capitolo>
-<immagine fullfilename=""c:\p.png"" titolo=""Pianta""/><file fileext="" @a.doc | |b.docx""/>
+<immagine fullfilename=""c:\p.png"" titolo=""Pianta""/><file fileext="" @\a.doc | |b.docx""/>
 <ALLEGATI><allegato nome=""A1""/></ALLEGATI><strano/>
 </RTI>";
 
@@ -44,7 +44,7 @@ public class RelazioneTests
         Assert.Equal((2, 2, 2d, 0d, 2, 1), (tab.Righe, tab.Colonne, tab.BordoEsterno, tab.BordoInterno, tab.RigheTabella[0].Celle[0].UnisciColonne, tab.RigheTabella[0].Celle[0].UnisciRighe));
         Assert.Equal(new[] { 2d, 1d }, tab.LarghezzeColonne);
         Assert.False(doc.Elementi[1].Stampa);
-        Assert.Equal(new[] { "@a.doc", "b.docx" }, ((FileEsterno)doc.Elementi[4]).File);
+        Assert.Equal(new[] { @"@\a.doc", "b.docx" }, ((FileEsterno)doc.Elementi[4]).File);
         Assert.Equal("A1", ((ElencoAllegati)doc.Elementi[5]).Allegati.Single()["nome"]);
         Assert.Contains("<strano>", m.Tutti.Single(x => x.Livello == LivelloMessaggio.Avviso).Testo);
 
@@ -71,6 +71,8 @@ public class RelazioneTests
         Assert.Contains("Opera a Roma, <span class=\"var\">%%ignota%%</span>", html);
         Assert.Contains("<td colspan=\"2\">Cls</td>", html);
         Assert.Contains("[documento: a.docx — NON TROVATO]", html);
+        t.Scrivi("file_ext/a.docx", "");
+        Assert.Contains("[documento: a.docx]", AnteprimaHtml.Genera(doc, new OpzioniRendering { Risorse = PercorsiRisorse.Da(t.Dir) }));
         Assert.Contains("<b>Variabili non valorizzate:</b> ignota, x</p>", html);
         Assert.DoesNotContain("Nascosto", html);
 

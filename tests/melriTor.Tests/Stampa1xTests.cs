@@ -55,7 +55,8 @@ public class Stampa1xTests
         string docDir = Path.Combine(t.Dir, "inst", "doc");
         t.Scrivi("inst/doc/RTIxml.xml", $"<RTI><titolo>Generale</titolo><capitolo><titolo>Norme</titolo><subcapitolo><titolo>Normativa</titolo>"
             + "<paragrafo><titolo>Norme tecniche</titolo></paragrafo></subcapitolo><subcapitolo><titolo>Materiali</titolo><testo>Cls"
-            + $"<tabella colsw=\"2|1\"><tr><td>a</td><td>b</td></tr></tabella><immagine fullfilename=\"{gif}\" titolo=\"vecchio\"/></testo></subcapitolo></capitolo></RTI>");
+            + $"<tabella colsw=\"2|1\" align=\"right\"><tr><td>a</td><td>b</td></tr></tabella><immagine fullfilename=\"{gif}\" titolo=\"vecchio\"/></testo></subcapitolo></capitolo>"
+            + "<paragrafo><titolo>Verifiche</titolo></paragrafo><paragrafo><titolo>Collaudo</titolo></paragrafo></RTI>");
         t.Scrivi("inst/doc/SRxml.xml", "<RTI/>");
         t.Scrivi("inst/doc/rmxml.xml", "<RM>");
         ProgettoKip p = ProgettoKip.Nuovo();
@@ -82,12 +83,13 @@ public class Stampa1xTests
         string docx = Path.Combine(t.Dir, "RTI.docx");
         new StampaRelazione1x(opz, m).Stampa(rel[0].FileXml, docx);
         string doc = Parte(docx, "word/document.xml");
-        Assert.Equal(new[] { "1. Norme", "1.1. Normativa", "1.1.1. Norme tecniche", "1.2. Materiali", "Pianta piano terra" },
+        Assert.Equal(new[] { "1. Norme", "1.1. Normativa", "1.1.1. Norme tecniche", "1.2. Materiali", "Pianta piano terra", "1.2.1. Verifiche", "1.2.2. Collaudo" },
             Regex.Matches(doc, ">(1\\.[^<]*|Pianta[^<]*)<").Cast<Match>().Select(x => x.Groups[1].Value));
         int[] larghezze = Regex.Matches(doc, "<w:gridCol w:w=\"(\\d+)\"").Cast<Match>().Select(x => int.Parse(x.Groups[1].Value)).ToArray();
         Assert.Equal(2, larghezze.Length);
         Assert.InRange(larghezze.Sum(), 9637, 9640); // 481,9 pt di testo con i margini di 20 mm
         Assert.InRange(larghezze[0] - 2 * larghezze[1], -2, 2);
+        Assert.Equal(3, Regex.Matches(doc, "<w:jc w:val=\"right\"").Count); // tabella e celle allineate a destra
         Assert.Contains(">Scuola - RTI<", Parte(docx, "word/header1.xml"));
         Assert.Empty(m.Tutti);
         Assert.Empty(RelazioniDoc1x.CercaCartelleDoc());

@@ -24,7 +24,7 @@ public sealed class PercorsiRisorse
     {
         var v = valore.Trim();
         if (v.StartsWith('@'))
-            v = Path.Combine(CartellaFileExt, v[1..]);
+            v = Path.Combine(CartellaFileExt, v[1..].TrimStart('\\', '/'));
         if (v.EndsWith(".doc", StringComparison.OrdinalIgnoreCase))
             v += "x"; // i documenti esterni sono in formato .docx
         return CercaIgnorandoMaiuscole(v);
@@ -34,7 +34,7 @@ public sealed class PercorsiRisorse
     {
         var v = valore.Trim();
         if (v.StartsWith('@'))
-            v = Path.Combine(CartellaBase, v[1..].Replace('/', Path.DirectorySeparatorChar));
+            v = Path.Combine(CartellaBase, v[1..].TrimStart('\\', '/').Replace('/', Path.DirectorySeparatorChar));
         return CercaIgnorandoMaiuscole(v);
     }
 

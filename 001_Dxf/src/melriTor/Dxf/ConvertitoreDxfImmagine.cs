@@ -224,7 +224,7 @@ public static class LettoreDxf
                 case "MTEXT":
                     // MTEXT lunghi: i pezzi 3 precedono l'ultimo pezzo 1
                     var testo = string.Concat(r.Where(c => c.Codice == 3 || c.Codice == 1).Select(c => c.Valore));
-                    ent = new TestoDxf { Testo = testo, Posizione = Punto(r, 10), Altezza = Num(r, 40), Rotazione = Num(r, 50) };
+                    ent = new TestoDxf { Testo = testo, Posizione = Punto(r, 10), Altezza = Num(r, 40), Rotazione = Num(r, 50) * (tipo == "MTEXT" ? 180 / Math.PI : 1) }; // MTEXT: radianti
                     break;
             }
             if (ent == null)

@@ -88,8 +88,10 @@ public partial class UcAllegati : UserControl, IVista
 
     private void pgAllegato_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
     {
+        var selezionato = pgAllegato.SelectedObject;
         _stato!.SegnaModificato();
         Aggiorna();
+        foreach (ListViewItem item in lvAllegati.Items) item.Selected = item.Tag == selezionato;
     }
 
     private void lvAllegati_DragEnter(object sender, DragEventArgs e)

@@ -83,7 +83,9 @@ public partial class UcImmagini : UserControl, IVista
 
     private void pgImmagine_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
     {
+        var selezionato = pgImmagine.SelectedObject;
         _stato!.SegnaModificato();
         Aggiorna();
+        foreach (ListViewItem item in lvImmagini.Items) item.Selected = item.Tag == selezionato;
     }
 }

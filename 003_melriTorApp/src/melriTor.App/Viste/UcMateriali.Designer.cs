@@ -10,6 +10,7 @@ partial class UcMateriali
     protected override void Dispose(bool disposing)
     {
         if (disposing && (components != null)) components.Dispose();
+        if (disposing) _grassetto?.Dispose();
         base.Dispose(disposing);
     }
 

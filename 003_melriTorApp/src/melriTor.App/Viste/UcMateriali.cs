@@ -14,6 +14,7 @@ namespace melriTor.App.Viste;
 public partial class UcMateriali : UserControl, IVista
 {
     private StatoApp? _stato;
+    private Font? _grassetto;
 
     public UcMateriali() => InitializeComponent();
 
@@ -42,7 +43,7 @@ public partial class UcMateriali : UserControl, IVista
                 var celle = tr.SelectNodes("td")!.OfType<XmlElement>().Select(td => td.InnerText).ToArray();
                 var item = new ListViewItem(celle.FirstOrDefault() ?? "", gruppo);
                 foreach (string c in celle.Skip(1)) item.SubItems.Add(c);
-                if (intestazione) item.Font = new Font(lvMateriali.Font, FontStyle.Bold);
+                if (intestazione) item.Font = _grassetto ??= new Font(lvMateriali.Font, FontStyle.Bold);
                 intestazione = false;
                 lvMateriali.Items.Add(item);
             }

@@ -140,7 +140,7 @@ public class clDatiGenerali
     }
 
     public double vento_pressione_rif() =>
-        0.625 * vento_velocita_rif_vb;
+        0.625 * vento_velocita_rif_vb * vento_velocita_rif_vb;
 
     public double vento_ce()
     {
@@ -157,8 +157,8 @@ public class clDatiGenerali
         kr = KR[vento_categoria_esposizione];
         z0 = z0arr[vento_categoria_esposizione];
         zMin = zMinarr[vento_categoria_esposizione];
-        var z = vento_z_slm;
-        if (vento_z_slm < zMin)
+        double.TryParse(Hmax.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var z); // altezza della struttura sul suolo
+        if (z < zMin)
             z = zMin;
         double ct = vento_ct;
         return kr * kr * ct * Math.Log(z / z0) * (7 + ct * Math.Log(z / z0));
@@ -228,11 +228,11 @@ public class clDatiGenerali
             switch (LC)
             {
                 case "LC3":
-                    return 1.35;
+                    return 1;
                 case "LC2":
                     return 1.20;
                 case "LC1":
-                    return 1;
+                    return 1.35;
                 default:
                     return 1;
             }

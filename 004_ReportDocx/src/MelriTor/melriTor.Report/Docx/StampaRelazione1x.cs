@@ -176,7 +176,6 @@ public sealed class StampaRelazione1x
         // Il discendente diretto del root può essere <capitolo>/<subcapitolo>/<paragrafo>
         foreach (XmlNode elem in root.ChildNodes)
         {
-            nPar = 1;
             ElementoContenuto(elem);
 
             if (elem.Name == "capitolo")
@@ -237,7 +236,7 @@ public sealed class StampaRelazione1x
                 Aggiungi(InterruzionePagina());
 
                 // L'inclusione del contenuto dell'allegato non è supportata: l'allegato resta un file.
-                if (a.GetAttribute("includi") == "0" && _opz.IncludiAllegati)
+                if (a.GetAttribute("includi") != "0" && _opz.IncludiAllegati)
                 {
                     _msg.Avviso("Inclusione degli allegati nel documento non supportata: restano file separati.", "", a.GetAttribute("file"));
                 }
@@ -381,7 +380,7 @@ public sealed class StampaRelazione1x
                 Testo(riga,
                     size: size,
                     grassetto: font.Contains("bold"),
-                    corsivo: false,
+                    corsivo: font.Contains("italic"),
                     sottolineato: font.Contains("underline")),
                 allinea: allinea,
                 spazioDopoPt: 1);
@@ -456,7 +455,7 @@ public sealed class StampaRelazione1x
         var candidati = new List<string>();
         if (nome.StartsWith('@'))
         {
-            nome = nome[1..];
+            nome = nome[1..].TrimStart('\\', '/');
             if (_opz.CartellaInstallazione.Length > 0)
             {
                 candidati.Add(Path.Combine(_opz.CartellaInstallazione, "file_ext", nome));
@@ -495,7 +494,7 @@ public sealed class StampaRelazione1x
         string? path;
         if (percorso.StartsWith('@'))
         {
-            string rel = percorso[1..].Replace('/', Path.DirectorySeparatorChar);
+            string rel = percorso[1..].TrimStart('\\', '/').Replace('/', Path.DirectorySeparatorChar);
             percorso = Path.Combine(_opz.CartellaInstallazione, rel);
             path = CercaFile(percorso);
             path ??= _opz.CartelleFileExt
@@ -938,7 +937,7 @@ public sealed class StampaRelazione1x
     private static string AllineamentoTabella1x(string a, string def)
     {
         a = a.ToLowerInvariant();
-        return a.StartsWith("c") ? "center" : a.StartsWith("l") ? "left" : a.StartsWith("r") ? "both" : def;
+        return a.StartsWith("c") ? "center" : a.StartsWith("l") ? "left" : a.StartsWith("r") ? "right" : def;
     }
 
     private static string AllineamentoCella1x(string a)

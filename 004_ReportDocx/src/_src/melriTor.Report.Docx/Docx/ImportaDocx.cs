@@ -47,8 +47,10 @@ public static class ImportaDocx
                 d.SetAttributeValue("id", dest.NuovoIdDisegno() + 1000);
         }
 
+        int stiliPrima = dest.Stili.Elements(W + "style").Count();
         ImportaStili(dest, Carica(zip, "word/styles.xml"), elementi);
-        ImportaNumerazioni(dest, Carica(zip, "word/numbering.xml"), elementi);
+        // anche gli stili importati possono riferire una numerazione (es. titoli numerati)
+        ImportaNumerazioni(dest, Carica(zip, "word/numbering.xml"), elementi.Concat(dest.Stili.Elements(W + "style").Skip(stiliPrima)).ToList());
 
         if (sostituzioni != null && sostituzioni.Count > 0)
             foreach (var p in elementi.SelectMany(x => x.DescendantsAndSelf(W + "p")))

@@ -89,6 +89,7 @@ namespace melriTor.Core.Modelli
             {
                 if (AnalisiCarichi[num].Length <= 2) continue;
                 int result = 0;
+                num3 = 0.0;
                 try
                 {
                     result = int.Parse(AnalisiCarichi[num][2]);
@@ -119,6 +120,9 @@ namespace melriTor.Core.Modelli
             }
             catch
             {
+                q = "";
+                qd = "";
+                return;
             }
             q = num.ToString();
             qd = num2.ToString();

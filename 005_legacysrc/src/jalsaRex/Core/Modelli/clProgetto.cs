@@ -114,6 +114,8 @@ namespace melriTor.Core.Modelli
 
         public List<clMateriale> Materiali = new List<clMateriale>();
 
+        public List<clRelazione> Relazioni = new List<clRelazione>();
+
         public List<clStampaSetting> StampaSettings = new List<clStampaSetting>();
 
         public clControlli Controlli = new clControlli();
@@ -142,6 +144,8 @@ namespace melriTor.Core.Modelli
             clRelazione3.titolo = "RELAZIONE 10.2";
             clRelazione3.tipo = "102";
             clRelazione3.numero = 3;
+            Relazioni.Clear();
+            Relazioni.AddRange(new[] { clRelazione, clRelazione2, clRelazione3 });
         }
     }
 }
