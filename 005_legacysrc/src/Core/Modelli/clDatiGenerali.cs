@@ -157,7 +157,7 @@ public class clDatiGenerali
         kr = KR[vento_categoria_esposizione];
         z0 = z0arr[vento_categoria_esposizione];
         zMin = zMinarr[vento_categoria_esposizione];
-        double.TryParse(Hmax.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var z); // altezza della struttura sul suolo
+        var z = melriTor.Core.Cds.Parser.ParserInput.func_converti_string_to_db(Hmax); // altezza della struttura sul suolo
         if (z < zMin)
             z = zMin;
         double ct = vento_ct;

@@ -627,7 +627,7 @@ public sealed class StampaRelazione1x
                     : fWidthColonne
                         ? new object[] { new XAttribute(W + "w", "0"), new XAttribute(W + "type", "auto") }
                         : new object[] { new XAttribute(W + "w", Tw(uW.Sum())), new XAttribute(W + "type", "dxa") }),
-            new XElement(W + "jc", new XAttribute(W + "val", defAllin == "both" ? "left" : defAllin)),
+            new XElement(W + "jc", new XAttribute(W + "val", defAllin)),
             new XElement(W + "tblBorders",
                 Bordo("top", bordo), Bordo("left", bordo), Bordo("bottom", bordo), Bordo("right", bordo),
                 Bordo("insideH", bordoV), Bordo("insideV", bordoV)),
