@@ -17,7 +17,7 @@ namespace melriTor.Core.Cds
 #endif
         }
 
-        public string Converti(string fileRtf) => ConvertiTesto(File.ReadAllText(fileRtf, System.Text.Encoding.Latin1));
+        public string Converti(string fileRtf) => ConvertiTesto(File.ReadAllText(fileRtf, Encoding.Latin1));
 
         public static string ConvertiTesto(string rtf)
         {
@@ -26,12 +26,12 @@ namespace melriTor.Core.Cds
             int len = rtf.Length;
 
             // stack per le graffe
-            var graffe = new Stack<(bool salta, int ucBase, System.Text.Encoding enc)>();
+            var graffe = new Stack<(bool salta, int ucBase, Encoding enc)>();
 
             bool salta = false;
             int ucBase = 1;                  // quanti caratteri di fallback ignorare dopo \uN
             int ucSaltati = 0;
-            var enc = System.Text.Encoding.GetEncoding(1252);
+            var enc = Encoding.GetEncoding(1252);
             var bytesHex = new List<byte>();
 
             while (indice < len)
@@ -152,14 +152,14 @@ namespace melriTor.Core.Cds
 
                 if (char.IsLetter(sym))
                 {
-                    int ricognitore = indice + 1;
+                    int fineParola = indice + 1;
 
-                    while (ricognitore < len && char.IsLetter(rtf[ricognitore]))
-                        ricognitore++;
-                    string wordNome = rtf.Substring(indice + 1, ricognitore - indice - 1);
+                    while (fineParola < len && char.IsLetter(rtf[fineParola]))
+                        fineParola++;
+                    string parola = rtf.Substring(indice + 1, fineParola - indice - 1);
 
                     int? param = null;
-                    int p = ricognitore;
+                    int p = fineParola;
                     if (p < len)
                     {
                         if (rtf[p] == '-' || char.IsDigit(rtf[p]))
@@ -167,7 +167,7 @@ namespace melriTor.Core.Cds
                             p++;
                             while (p < len && char.IsDigit(rtf[p]))
                                 p++;
-                            if (int.TryParse(rtf.AsSpan(ricognitore, p - ricognitore), out int tmp))
+                            if (int.TryParse(rtf.AsSpan(fineParola, p - fineParola), out int tmp))
                                 param = tmp;
                         }
                     }
@@ -177,19 +177,19 @@ namespace melriTor.Core.Cds
 
                     indice = p;
 
-                    if (wordNome == "bin" && param != null && param.Value > 0)
+                    if (parola == "bin" && param != null && param.Value > 0)
                     {
                         indice += param.Value;
                         continue;
                     }
 
-                    if (DestinazioniDaSaltare.Contains(wordNome))
+                    if (DestinazioniDaSaltare.Contains(parola))
                     {
                         salta = true;
                         continue;
                     }
 
-                    switch (wordNome)
+                    switch (parola)
                     {
                         case "par":
                         case "row":
@@ -222,7 +222,7 @@ namespace melriTor.Core.Cds
                             {
                                 try
                                 {
-                                    enc = System.Text.Encoding.GetEncoding(param.Value);
+                                    enc = Encoding.GetEncoding(param.Value);
                                 }
                                 catch { }
                             }

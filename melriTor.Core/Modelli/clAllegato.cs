@@ -33,9 +33,6 @@ public class clAllegato
     public void crea_unique_id()
     {
         var r = new Random();
-        var app = "";
-        for (var i = 0; i < 10; i++)
-            app += r.Next();
         id = r.Next().ToString();
     }
 }

@@ -82,7 +82,6 @@ public class clDatiGenerali
 
     public string vento_zona_elenco()
     {
-        var app = "";
         if (vento_zona == 1)
             return
                 "Valle d’Aosta, Piemonte, Lombardia, Trentino Alto Adige, Veneto,Friuli Venezia Giulia (con l’eccezione della provincia di Trieste)|25|1000|0.010";
@@ -105,12 +104,11 @@ public class clDatiGenerali
             return "Provincia di Trieste|30|1500|0.010";
         if (vento_zona == 9)
             return "Isole (con l’eccezione di Sicilia e Sardegna) e mare aperto|31|500|0.020";
-        return app;
+        return "";
     }
 
     public string vento_classi_aperture_descrizione(int num)
     {
-        var app = "";
         if (num == 1)
             return
                 "per costruzioni che hanno (o possono anche avere in condizioni eccezionali) una parete con aperture di superficie minore di 1/3 di quella totale: cpi = ± 0,2";
@@ -120,7 +118,7 @@ public class clDatiGenerali
         if (num == 3)
             return
                 "per costruzioni che presentano su due pareti opposte, normali alla direzione del vento, aperture di superficie non minore di 1/3 di quella totale: cpe + cpi = ± 1,2 per gli elementi normali alla direzione del vento, cpi = ± 0,2 per i rimanenti elementi.";
-        return app;
+        return "";
     }
 
     public void vento_velocita_calcola()
@@ -145,33 +143,28 @@ public class clDatiGenerali
     public double vento_ce()
     {
         if (vento_categoria_esposizione < 1) return 0;
-        double kr;
-        double z0;
-        double zMin;
         double[] KR =
             { 0, 0.17, 0.19, 0.2, 0.22, 0.23 };
         double[] z0arr =
             { 0, 0.01, 0.05, 0.1, 0.3, 0.7 };
         double[] zMinarr =
             { 0, 2, 4, 5, 8, 12 };
-        kr = KR[vento_categoria_esposizione];
-        z0 = z0arr[vento_categoria_esposizione];
-        zMin = zMinarr[vento_categoria_esposizione];
+        var kr = KR[vento_categoria_esposizione];
+        var z0 = z0arr[vento_categoria_esposizione];
+        var zMin = zMinarr[vento_categoria_esposizione];
         var z = melriTor.Core.Cds.Parser.ParserInput.func_converti_string_to_db(Hmax); // altezza della struttura sul suolo
         if (z < zMin)
             z = zMin;
-        double ct = vento_ct;
-        return kr * kr * ct * Math.Log(z / z0) * (7 + ct * Math.Log(z / z0));
+        return kr * kr * vento_ct * Math.Log(z / z0) * (7 + vento_ct * Math.Log(z / z0));
     }
 
     public string neve_zona_elenco(int n)
     {
-        var app = "non selezionata";
         if (n == 1) return "I Alpina";
         if (n == 2) return "I Mediterranea";
         if (n == 3) return "II";
         if (n == 4) return "III";
-        return app;
+        return "non selezionata";
     }
 
     public void neve_calcola()

@@ -70,7 +70,6 @@ public class clFunctionGen
     {
         return s == null ? "" : s.Replace(" ", "_").Replace(":", "").Replace("/", "").Replace("\"", "")
             .Replace("*", "")
-            .Replace(":", "")
             .Replace(".", "")
             .Replace(",", "")
             .Replace("'", "")

@@ -126,26 +126,25 @@ namespace melriTor.Core.Modelli
             Piani.Clear();
             Immagini.Clear();
             StampaSettings.Clear();
-            clStampaSetting clStampaSetting = new clStampaSetting();
-            StampaSettings.Add(clStampaSetting);
+            StampaSettings.Add(new clStampaSetting());
         }
 
         public void imposta_relazioni()
         {
-            clRelazione clRelazione = new clRelazione();
-            clRelazione.titolo = "RELAZIONE TECNICA ILLUSTRATIVA";
-            clRelazione.numero = 1;
-            clRelazione.tipo = "RTI";
-            clRelazione clRelazione2 = new clRelazione();
-            clRelazione2.titolo = "RELAZIONE SUI MATERIALI";
-            clRelazione2.tipo = "RM";
-            clRelazione2.numero = 2;
-            clRelazione clRelazione3 = new clRelazione();
-            clRelazione3.titolo = "RELAZIONE 10.2";
-            clRelazione3.tipo = "102";
-            clRelazione3.numero = 3;
+            clRelazione rti = new clRelazione();
+            rti.titolo = "RELAZIONE TECNICA ILLUSTRATIVA";
+            rti.numero = 1;
+            rti.tipo = "RTI";
+            clRelazione rm = new clRelazione();
+            rm.titolo = "RELAZIONE SUI MATERIALI";
+            rm.tipo = "RM";
+            rm.numero = 2;
+            clRelazione r102 = new clRelazione();
+            r102.titolo = "RELAZIONE 10.2";
+            r102.tipo = "102";
+            r102.numero = 3;
             Relazioni.Clear();
-            Relazioni.AddRange(new[] { clRelazione, clRelazione2, clRelazione3 });
+            Relazioni.AddRange(new[] { rti, rm, r102 });
         }
     }
 }

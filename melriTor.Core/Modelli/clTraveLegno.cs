@@ -61,61 +61,58 @@ namespace melriTor.Core.Modelli
 
         public void calcola_Kmod()
         {
-            double[,] array = new double[3, 5]
+            double[,] tabellaKmod = new double[3, 5]
             {
                 { 0.6, 0.7, 0.8, 0.9, 1.0 },
                 { 0.6, 0.7, 0.8, 0.9, 1.0 },
                 { 0.5, 0.55, 0.65, 0.7, 0.9 }
             };
             calcola_idurata_carico_min();
-            int num = 0;
-            num = idurata_carico_min;
+            int idurata = idurata_carico_min;
             if (idurata_carico_min_imposta > -1)
             {
-                num = idurata_carico_min_imposta;
+                idurata = idurata_carico_min_imposta;
             }
-            if (legno.classe_servizio < 4 && legno.classe_servizio > 0 && num < 5)
+            if (legno.classe_servizio < 4 && legno.classe_servizio > 0 && idurata < 5)
             {
-                legno.kMod = array[legno.classe_servizio - 1, num];
+                legno.kMod = tabellaKmod[legno.classe_servizio - 1, idurata];
             }
         }
 
         public void calcola_idurata_carico_min()
         {
-            int num = 0;
-            int num2 = 0;
-            double num3 = 0.0;
-            for (num = 0; num < AnalisiCarichi.Count; num++)
+            int idurata = 0;
+            for (int i = 0; i < AnalisiCarichi.Count; i++)
             {
-                if (AnalisiCarichi[num].Length <= 2) continue;
-                int result = 0;
-                num3 = 0.0;
+                if (AnalisiCarichi[i].Length <= 2) continue;
+                int durata = 0;
+                double carico = 0.0;
                 try
                 {
-                    result = int.Parse(AnalisiCarichi[num][2]);
-                    num3 = double.Parse(AnalisiCarichi[num][1]);
+                    durata = int.Parse(AnalisiCarichi[i][2]);
+                    carico = double.Parse(AnalisiCarichi[i][1]);
                 }
                 catch
                 {
                 }
-                if (result > num2 && num3 != 0.0)
+                if (durata > idurata && carico != 0.0)
                 {
-                    num2 = result;
+                    idurata = durata;
                 }
             }
-            idurata_carico_min = num2;
+            idurata_carico_min = idurata;
         }
 
         public void calcola_q_qd()
         {
-            double num = 0.0;
-            double num2 = 0.0;
+            double sommaQ = 0.0;
+            double sommaQd = 0.0;
             try
             {
                 foreach (string[] analisiCarico in AnalisiCarichi)
                 {
-                    num += kf_str_to_db(analisiCarico[1]);
-                    num2 += kf_str_to_db(analisiCarico[1]) * kf_str_to_db(analisiCarico[3]);
+                    sommaQ += kf_str_to_db(analisiCarico[1]);
+                    sommaQd += kf_str_to_db(analisiCarico[1]) * kf_str_to_db(analisiCarico[3]);
                 }
             }
             catch
@@ -124,8 +121,8 @@ namespace melriTor.Core.Modelli
                 qd = "";
                 return;
             }
-            q = num.ToString();
-            qd = num2.ToString();
+            q = sommaQ.ToString();
+            qd = sommaQd.ToString();
         }
 
         public static double kf_str_to_db(string instr)

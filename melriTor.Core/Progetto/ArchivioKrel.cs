@@ -109,7 +109,7 @@ public static class ArchivioKrel
         if (nomeStampaCds.Length > 0)
             p.NomeStampaCds = nomeStampaCds;
 
-        List<string> candidateCartelle = new[] { T(xml.SelectSingleNode("Progetto"), "Files/dirCDS"), T(infoGen, "DirPrjCDS"), T(datiProgetto, "DirPrjCDS") }
+        List<string> candidateCartelle = new[] { T(radice, "Files/dirCDS"), T(infoGen, "DirPrjCDS"), T(datiProgetto, "DirPrjCDS") }
             .Where(s => s.Length > 0).ToList();
         string? cartella = candidateCartelle.FirstOrDefault(Directory.Exists);
         string? cartellaProgetto = Path.GetDirectoryName(Path.GetFullPath(percorso));

@@ -16,15 +16,15 @@ public sealed partial class ParserInput : ParserStampaCdsBase
 
     public clProgetto Progetto { get; set; } = new clProgetto();
 
-    public System.Collections.Generic.List<clMaterialeLegno> ArchivioLegnoCDS { get; set; } = new List<clMaterialeLegno>();
+    public List<clMaterialeLegno> ArchivioLegnoCDS { get; set; } = new List<clMaterialeLegno>();
 
-    public System.Collections.Generic.List<clMateriale> Materiali { get; set; } = new List<clMateriale>();
+    public List<clMateriale> Materiali { get; set; } = new List<clMateriale>();
 
-    public System.Collections.Generic.List<clMaterialeMuratura> MaterialiMuratura { get; set; } = new List<clMaterialeMuratura>();
+    public List<clMaterialeMuratura> MaterialiMuratura { get; set; } = new List<clMaterialeMuratura>();
 
-    public System.String fileXML_Dati { get; set; } = "";
+    public string fileXML_Dati { get; set; } = "";
 
-    private System.String fileCDSxml_Input = "CDSInputXml.xml";
+    private string fileCDSxml_Input = "CDSInputXml.xml";
 
     public XmlDocument TabelleAux { get; } = CreaTabelleAux();
 }

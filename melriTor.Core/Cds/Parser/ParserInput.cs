@@ -86,10 +86,10 @@ public sealed partial class ParserInput : ParserStampaCdsBase
 
         xParent.AppendChild(xN);
 
-        ((XmlElement)xN).SetAttribute("level", level);
-        ((XmlElement)xN).SetAttribute("nome", nomeA);
-        ((XmlElement)xN).SetAttribute("descrizione", descrizione);
-        ((XmlElement)xN).SetAttribute("valore", valore);
+        xN.SetAttribute("level", level);
+        xN.SetAttribute("nome", nomeA);
+        xN.SetAttribute("descrizione", descrizione);
+        xN.SetAttribute("valore", valore);
 
         return xN;
     }
