@@ -233,7 +233,7 @@ public static class LettoreDxf
             ent.Layer = Cerca(r, 8)?.Trim() ?? "0";
             ent.TipoLinea = Cerca(r, 6)?.Trim() ?? "";
             var rgb = Cerca(r, 420);
-            ent.Colore = new ColoreDxf((int)Num(r, 62, 256), rgb == null ? null : int.Parse(rgb.Trim(), CultureInfo.InvariantCulture));
+            ent.Colore = new ColoreDxf((int)Num(r, 62, ColoreDxf.DaLayer.Aci), rgb == null ? null : int.Parse(rgb.Trim(), CultureInfo.InvariantCulture));
             d.Entita.Add(ent);
         }
 
@@ -361,7 +361,7 @@ public static class EsportaSvg
         if (o.BiancoNero)
             return "#000000";
         var c = ent.Colore;
-        if (c.Rgb == null && c.Aci == 256)
+        if (c == ColoreDxf.DaLayer)
             c = d.Layer.TryGetValue(ent.Layer, out var l) ? l.Colore : new ColoreDxf(7);
         if (c.Rgb is int rgb)
             return "#" + rgb.ToString("X6");

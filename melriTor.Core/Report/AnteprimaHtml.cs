@@ -67,7 +67,7 @@ public static class AnteprimaHtml
         {
             case Sezione s:
             {
-                int liv = (int)s.Livello; // 0 capitolo, 1 sottocapitolo, 2 paragrafo, 3 sottoparagrafo
+                int liv = (int)s.Livello; // 1 capitolo, 2 sottocapitolo, 3 paragrafo, 4 sottoparagrafo
                 string numero = "";
                 if (s.Numera && s.Livello != LivelloSezione.SubParagrafo)
                 {

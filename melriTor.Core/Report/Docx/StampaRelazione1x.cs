@@ -74,7 +74,7 @@ public sealed class StampaRelazione1x
                 _opz.NomeRelazione);
         }
 
-        // ---- margini (mm) → pole pagina A4 ----
+        // ---- margini (mm) della pagina A4 ----
         double L = 20, R = 20, T = 20, B = 20;
         // prima parametri_stampa, poi settings["margini"] (se completo) li sostituisce
         var pStampa = settings.SelectSingleNode("parametri_stampa") as XmlElement;
@@ -229,9 +229,7 @@ public sealed class StampaRelazione1x
                 {
                     titoloA = a.GetAttribute("nome");
                 }
-                XElement titoloRunA = Testo(titoloA, 24, false, false, false);
-                XElement parTitoloA = Paragrafo(titoloRunA, stile: "Heading2", allinea: "center");
-                Aggiungi(parTitoloA);
+                Aggiungi(Paragrafo(Testo(titoloA, 24, false, false, false), stile: "Heading2", allinea: "center"));
                 _titoli.Add((2, titoloA));
                 Aggiungi(InterruzionePagina());
 
@@ -350,10 +348,10 @@ public sealed class StampaRelazione1x
         }
 
         int livello = x.Name switch { "capitolo" => 1, "subcapitolo" => 2, _ => 3 };
-        string sog = num + titoloNode.InnerText.Trim();
-        XElement p = Paragrafo(Testo(sog), "Heading" + livello);
+        string testoTitolo = num + titoloNode.InnerText.Trim();
+        XElement p = Paragrafo(Testo(testoTitolo), "Heading" + livello);
         Aggiungi(p);
-        _titoli.Add((livello, sog));
+        _titoli.Add((livello, testoTitolo));
     }
 
     private void InserisciTesto(XmlElement x)
@@ -367,14 +365,14 @@ public sealed class StampaRelazione1x
             Aggiungi(InterruzionePagina());
         }
 
-        string tTeso = string.Concat(x.ChildNodes.OfType<XmlNode>()
+        string testo = string.Concat(x.ChildNodes.OfType<XmlNode>()
             .Where(n => n is XmlText or XmlCDataSection or XmlWhitespace or XmlSignificantWhitespace)
             .Select(n => n.Value));
         int? size = x.HasAttribute("size") ? (int?)IntOr(x.GetAttribute("size"), 10) : null;
         string? font = x.GetAttribute("font");
         string? allinea = AllineamentoTesto(x.GetAttribute("align"));
 
-        foreach (string riga in Righe(tTeso))
+        foreach (string riga in Righe(testo))
         {
             XElement p = Paragrafo(
                 Testo(riga,
@@ -757,7 +755,7 @@ public sealed class StampaRelazione1x
     {
         // Sommario reale (campo TOC) con i titoli dello stile Heading 1–3.
         XElement Fld(string tipo) => new(W + "r", new XElement(W + "fldChar", new XAttribute(W + "fldCharType", tipo)));
-        var prog = new List<XElement>();
+        var paragrafi = new List<XElement>();
         // paragrafi col testo del campo (senza numeri di pagina veri)
         var titoli = _titoli.Where(t => t.Livello <= 3).ToList();
         for (int i = 0; i < Math.Max(1, titoli.Count); i++)
@@ -783,9 +781,9 @@ public sealed class StampaRelazione1x
             {
                 p.Add(Fld("end"));
             }
-            prog.Add(p);
+            paragrafi.Add(p);
         }
-        return prog;
+        return paragrafi;
     }
 
     private void Aggiungi(XElement e) => _pkg.Corpo.Add(e);
@@ -914,7 +912,7 @@ public sealed class StampaRelazione1x
                 new XElement(wp + "docPr", new XAttribute("id", idElem), new XAttribute("name", "Immagine " + idElem), new XAttribute("descr", nome)),
                 new XElement(wp + "cNvGraphicFramePr", new XElement(a + "graphicFrameLocks", new XAttribute("noChangeAspect", 1))),
                 new XElement(a + "graphic", new XElement(a + "graphicData",
-                    new XAttribute("uri", "http://schemas.openxmlformats.org/drawingml/2006/picture"),
+                    new XAttribute("uri", pic.NamespaceName),
                     new XElement(pic + "pic",
                         new XElement(pic + "nvPicPr", new XElement(pic + "cNvPr", new XAttribute("id", 0), new XAttribute("name", nome)), new XElement(pic + "cNvPicPr")),
                         new XElement(pic + "blipFill",

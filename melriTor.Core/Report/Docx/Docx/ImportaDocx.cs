@@ -101,10 +101,10 @@ public static class ImportaDocx
         var tipo = (string)rel.Attribute("Type");
         var target = (string)rel.Attribute("Target");
 
-        if (tipo == "http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink")
+        if (tipo == XmlNamespaces.RelHyperlink)
             return dest.AggiungiCollegamento(target);
 
-        if (tipo == "http://schemas.openxmlformats.org/officeDocument/2006/relationships/image")
+        if (tipo == XmlNamespaces.RelImmagine)
         {
             // I percorsi relativi sono relativi alla radice del documento (word/), salvo "/word/…".
             string parteOrigine = target.StartsWith("/") ? target.TrimStart('/') : "word/" + target;
@@ -119,8 +119,7 @@ public static class ImportaDocx
                 bytes = ms.ToArray();
             }
             var ext = Path.GetExtension(parteOrigine).TrimStart('.').ToLowerInvariant();
-            var nuovoId = dest.AggiungiMedia(bytes, ext, ContentTypeImmagine(ext));
-            return nuovoId;
+            return dest.AggiungiMedia(bytes, ext, ContentTypeImmagine(ext));
         }
         return null;
     }

@@ -6,13 +6,13 @@ using Microsoft.Win32;
 namespace melriTor.Report.Docx.Stampa1x;
 
 // -----------------------------------------------------------------------------
-// Localizzazione delle relazioni del melriTor 2.x. Contano solo le cartelle
+// Localizzazione delle relazioni del melriTor 1.x. Contano solo le cartelle
 // doc che contengono almeno una relazione nota; si parte dal registro di Windows
 // (dove l'installatore scrive la cartella d'installazione) e, per robustezza,
 // da una ricerca dell'eseguibile sotto le cartelle note.
 // -----------------------------------------------------------------------------
 
-/// <summary>Una relazione 2.x trovata nella sua cartella doc.</summary>
+/// <summary>Una relazione 1.x trovata nella sua cartella doc.</summary>
 public sealed class RelazioneDoc1x
 {
     /// <summary>Identificatore breve della relazione (per esempio RTI, SR, TC).</summary>
@@ -145,7 +145,7 @@ public static class RelazioniDoc1x
     }
 
     /// <summary>
-    /// Preimposta la stampa di una relazione 2.x con la configurazione dell'installazione
+    /// Preimposta la stampa di una relazione 1.x con la configurazione dell'installazione
     /// e del progetto: attributi della relazione, piè di pagina generale, descrizione
     /// sintetica, titoli delle figure e cartella immagini. Tutto facoltativo: senza
     /// configurazione né progetto si stampa senza questi dati.
@@ -189,12 +189,12 @@ public static class RelazioniDoc1x
         }
 
         var dP = dettagli ?? progetto?.SelectSingleNode("Dati_Progetto");
-        var squadre = dP?.SelectSingleNode("RELAZIONI") as XmlElement;
-        if (squadre?.SelectSingleNode(rel.Nome) is XmlElement ne)
+        var relazioni = dP?.SelectSingleNode("RELAZIONI") as XmlElement;
+        if (relazioni?.SelectSingleNode(rel.Nome) is XmlElement ne)
         {
             opz.AttributiRelazione = ne.Attributes.Cast<XmlAttribute>()
                 .ToDictionary(a => a.Name, a => a.Value);
-            opz.PiePaginaGenerale = squadre.GetAttribute("footer_gen");
+            opz.PiePaginaGenerale = relazioni.GetAttribute("footer_gen");
         }
         opz.DescrizioneSintetica = (dP?.SelectSingleNode("Descrizione_sintetica")?.InnerText
                                     ?? progetto?.SelectSingleNode("InfoGen/descrizione_sintetica")?.InnerText ?? "").Trim();
@@ -247,7 +247,7 @@ public static class RelazioniDoc1x
             : Directory.EnumerateFiles(cartellaProgetto, "*.krel").OrderByDescending(File.GetLastWriteTime).FirstOrDefault();
 
     /// <summary>
-    /// Le relazioni del melriTor 2.x presenti nella cartella doc: una per ogni
+    /// Le relazioni del melriTor 1.x presenti nella cartella doc: una per ogni
     /// file noto trovato (non serve alcun progetto aperto).
     /// </summary>
     public static List<RelazioneDoc1x> Elenca(string cartellaDoc)
