@@ -313,11 +313,11 @@ public partial class FrmStampa1x : Form
     /// <summary>Cartelle di file esterni: Risorse\file_ext dell'applicazione, se presente.</summary>
     private static List<string> CartelleFileExt()
     {
-        var dati = new List<string>();
-        var d2 = Path.Combine(AppContext.BaseDirectory, "Risorse", "file_ext");
-        if (Directory.Exists(d2))
-            dati.Add(d2);
-        return dati;
+        var cartelle = new List<string>();
+        var fileExt = Path.Combine(AppContext.BaseDirectory, "Risorse", "file_ext");
+        if (Directory.Exists(fileExt))
+            cartelle.Add(fileExt);
+        return cartelle;
     }
 
     private void ImpostaInStampa(bool attivo, int totale)

@@ -1,8 +1,6 @@
-using System.Diagnostics;
 using melriTor.App.Servizi;
 using melriTor.Core.Cds;
 using melriTor.Core.Cds.Parser;
-using melriTor.Core.Diagnostica;
 
 namespace melriTor.App.Viste;
 
@@ -99,7 +97,7 @@ public partial class UcFileCds : UserControl, IVista
         {
             _stato.ImpostaCartellaCds(dlg.SelectedPath);
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             _stato.Messaggi.Errore("Cartella CDS non valida: " + ex.Message);
         }
@@ -132,7 +130,7 @@ public partial class UcFileCds : UserControl, IVista
                     File.WriteAllText(Path.Combine(dir, Path.GetFileNameWithoutExtension(s.NomeFile) + ".txt"),
                         _stato.ConvertitoreRtf.Converti(s.Percorso));
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     _stato.Messaggi.Errore("Esportazione testo " + s.NomeFile + ": " + ex.Message, origine: s.NomeFile);
                 }
@@ -178,18 +176,16 @@ public partial class UcFileCds : UserControl, IVista
                     string testo = _stato.ConvertitoreRtf.Converti(s.Percorso);
                     _stato.DatiCds[s.Tipo] = p.Leggi(testo, _stato.Messaggi);
                     _stato.SegnaModificato();
-                    ElencoMessaggi em = _stato.Messaggi;
-                    em.Info($"Convertito {s.NomeFile}: {testo.Length:N0} caratteri, {testo.Count(c => c == '\n'):N0} righe", s.NomeFile);
+                    _stato.Messaggi.Info($"Convertito {s.NomeFile}: {testo.Length:N0} caratteri, {testo.Count(c => c == '\n'):N0} righe", s.NomeFile);
                 }
                 catch (IOException ex)
                 {
                     _stato.Messaggi.Errore("Impossibile aprire " + s.NomeFile + ": " + ex.Message,
                         "Chiudere il file se è aperto in un'altra applicazione e riprovare.", s.NomeFile);
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
-                    ElencoMessaggi em = _stato.Messaggi;
-                    em.Errore($"Errore nella lettura di {s.NomeFile}: {ex.GetType().Name} — {ex.Message}",
+                    _stato.Messaggi.Errore($"Errore nella lettura di {s.NomeFile}: {ex.GetType().Name} — {ex.Message}",
                         origine: s.NomeFile);
                 }
             }
