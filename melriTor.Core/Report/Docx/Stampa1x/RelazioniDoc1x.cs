@@ -36,7 +36,7 @@ public sealed class RelazioneDoc1x
 
 public static class RelazioniDoc1x
 {
-    /// <summary>File che il framework genera per le relazioni (nome XML, nome file-safe, descrizione).</summary>
+    /// <summary>File che melriTor 1.x genera per le relazioni (nome XML, nome file-safe, descrizione).</summary>
     private static readonly (string File, string Nome, string Descrizione)[] FileNoti =
     {
         ("RTIxml.xml"    , "RTI" , "Relazione generale (RTI)"),
@@ -217,7 +217,7 @@ public static class RelazioniDoc1x
 
     /// <summary>
     /// La cartella del progetto del melriTor, ricavata dai percorsi delle immagini
-    /// delle relazioni (che il framework salva assoluti); null se non se ne trova una.
+    /// delle relazioni (che melriTor 1.x salva assoluti); null se non se ne trova una.
     /// </summary>
     public static string? CartellaProgetto(IEnumerable<RelazioneDoc1x> relazioni)
     {
